@@ -65,17 +65,17 @@ namespace GrepolisBotRepair
             request.ContentType = "application/json";
             request.Method = "POST";
 
-            using (var streamWriter = new System.IO.StreamWriter(request.GetRequestStream()))
-            {
-                streamWriter.Write(jsonSend);
-                streamWriter.Flush();
-                streamWriter.Close();
-            }
-
-            // Any exception while getting or reading the reply only sets unableToConnect, leaving
-            // the stored response and requestFinished unchanged.
+            // Any exception while sending the request or getting or reading the reply only sets
+            // unableToConnect, leaving the stored response and requestFinished unchanged.
             try
             {
+                using (var streamWriter = new System.IO.StreamWriter(request.GetRequestStream()))
+                {
+                    streamWriter.Write(jsonSend);
+                    streamWriter.Flush();
+                    streamWriter.Close();
+                }
+
                 using (var streamReader = new System.IO.StreamReader(request.GetResponse().GetResponseStream()))
                 {
                     string result = streamReader.ReadToEnd();
