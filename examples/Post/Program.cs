@@ -1,0 +1,19 @@
+using System;
+using GrepolisBotRepair;
+
+namespace Post
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            var manager = new GalvidorRequestManager_adapted();
+            foreach (string json in args)
+            {
+                manager.resetResponse();
+                manager.httpPostRequest(json);
+                Console.WriteLine(manager.checkIfUnableToConnect() ? "unable to connect" : manager.getResponse());
+            }
+        }
+    }
+}
