@@ -10,7 +10,7 @@ namespace Tests
     public class RequestManagerTests : IDisposable
     {
         private readonly Process botserver;
-        private readonly GalvidorRequestManager_adapted manager = new GalvidorRequestManager_adapted();
+        private readonly GalvidorRequestManager manager = new GalvidorRequestManager();
 
         public RequestManagerTests()
         {

@@ -7,7 +7,7 @@ namespace Post
     {
         static void Main(string[] args)
         {
-            var manager = new GalvidorRequestManager_adapted();
+            var manager = new GalvidorRequestManager();
             foreach (string json in args)
             {
                 manager.resetResponse();

@@ -3,7 +3,7 @@ using System.Net;
 
 namespace GrepolisBotRepair
 {
-    public class GalvidorRequestManager_adapted
+    public class GalvidorRequestManager
     {
         private string baseServer = "http://botserver.example/newgenerationbot/";
         private string apiFile = "api.php";
@@ -14,7 +14,7 @@ namespace GrepolisBotRepair
         private bool requestStarted;
         private bool requestFinished;
 
-        public GalvidorRequestManager_adapted()
+        public GalvidorRequestManager()
         {
             this.resetResponse();
         }
