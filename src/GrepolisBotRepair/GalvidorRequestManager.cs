@@ -59,9 +59,9 @@ namespace GrepolisBotRepair
 
         public void webRequest(string method, string jsonSend)
         {
-            string Url = this.baseServer + this.apiFile; ;
+            string Url = this.baseServer + this.apiFile;
 
-            System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(Url);
+            WebRequest request = WebRequest.Create(Url);
             request.ContentType = "application/json";
             request.Method = "POST";
 
